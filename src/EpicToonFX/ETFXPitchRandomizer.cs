@@ -1,0 +1,14 @@
+using UnityEngine;
+namespace EpicToonFX
+{
+public class ETFXPitchRandomizer : MonoBehaviour
+{
+
+	public float randomPercent = 10;
+	
+	void Start () {
+		// With 10, the pitch set on the source is scaled by a factor between 0.9 and 1.1.
+		transform.GetComponent<AudioSource>().pitch *= 1 + Random.Range(-randomPercent / 100, randomPercent / 100);
+	}
+}
+}
