@@ -464,6 +464,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void Next()
 	{
+		StartCoroutine("WaitForAnimation");
 	}
 	
 	

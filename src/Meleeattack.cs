@@ -21,7 +21,7 @@ public class Meleeattack : MonoBehaviour {
 
 	void OnTriggerEnter (Collider other)
 	{
-		// Cars are knocked away but score no points here.
+		// Cars are knocked away and score car points once, in Scenabled.
 		if(other.gameObject.tag == "Car"){
 			Scenabled (other);
 		}
@@ -123,6 +123,8 @@ public class Meleeattack : MonoBehaviour {
 			}
 			other.GetComponent<Rigidbody> ().AddForce (transform.forward * 150);
 			other.GetComponent<RotateObjectC> ().enabled = true;
+			other.gameObject.GetComponent<Rigidbody>().drag = 1;
+			GameManager.ins.CarPoints += 10;
 		}
 
 	}
