@@ -14,7 +14,7 @@ public static class Host {
 	public static GameObject bear;
 	public static GameObject attack;
 	public static Canvas controls;
-	public static Canvas screen;
+	static Canvas screen;
 	public static CivilianController[] civilians;
 	public static Dictionary<string, AnimatedButton> buttons;
 	static string shownScene;
@@ -215,12 +215,12 @@ public static class Host {
 			Touch(Object.Instantiate(attack, bear.transform.position, bear.transform.rotation), Thing(words[1]));
 		} else if (words.Length == 2 && words[0] == "press" && buttons.ContainsKey(words[1])) {
 			AnimatedButton button = buttons[words[1]];
-			// The finger lands in the next frame, after the Start of a panel that just opened.
-			Wait(0);
 			// A button shows only while its object is active and its canvas enabled.
 			if (!button.IsActive() || (button.transform.parent == controls.transform && !controls.enabled)) {
 				return words[1] + " is not on the screen.";
 			}
+			// The finger lands in the next frame.
+			Wait(0);
 			PointerEventData left = new PointerEventData();
 			left.button = PointerEventData.InputButton.Left;
 			button.OnPointerDown(left);

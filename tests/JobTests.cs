@@ -340,7 +340,7 @@ public class JobTests {
 	public void Job14_EffectsRotateLocallyOrInTheWorldAndTellOfAMissingLight () {
 		Host.Start(14);
 		GameObject spinner = new GameObject("Spinner");
-		spinner.transform.rotation = Quaternion.Euler(90, 0, 0);
+		spinner.transform.rotation = Quaternion.Euler(new Vector3(90, 0, 0));
 		ETFXRotation rotation = spinner.AddComponent<ETFXRotation>();
 		rotation.rotateVector = new Vector3(0, 90, 0);
 		Host.Wait(1);

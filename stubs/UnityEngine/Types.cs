@@ -56,10 +56,6 @@ namespace UnityEngine
 			return Axis(0, e.y, 0) * Axis(e.x, 0, 0) * Axis(0, 0, e.z);
 		}
 
-		public static Quaternion Euler (float x, float y, float z) {
-			return Euler(new Vector3(x, y, z));
-		}
-
 		static Quaternion Axis (float x, float y, float z) {
 			double half = (x + y + z) * Math.PI / 360;
 			float s = (float)Math.Sin(half);
