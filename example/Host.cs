@@ -306,11 +306,14 @@ public static class Host {
 		string shown = panel.name;
 		for (int i = 0; i < panel.childCount; i++) {
 			GameObject item = panel.GetChild(i).gameObject;
-			if (item.activeSelf && item.GetComponent<Text>()) {
+			if (!item.activeSelf) {
+				continue;
+			}
+			if (item.GetComponent<Text>()) {
 				shown += item.GetComponent<Text>().text == "" ? "" : " | " + item.name + ": " + item.GetComponent<Text>().text;
-			} else if (item.activeSelf && item.GetComponent<AnimatedButton>()) {
+			} else if (item.GetComponent<AnimatedButton>()) {
 				shown += " | [" + item.name + "]";
-			} else if (item.activeSelf) {
+			} else {
 				shown += "\n" + Show(item.transform);
 			}
 		}
