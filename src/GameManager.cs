@@ -451,7 +451,7 @@ public class GameManager : MonoBehaviour {
 			_Target.text= CivilianCounter+ " / 5";
 		}
 		
-		if(CivilianCounter ==5)
+		if(CivilianCounter >=5)
 		{
 			_Target.text= "5 / 5";
 			CanLevelUp(true);

@@ -248,6 +248,13 @@ public class JobTests {
 		Assert.Equal("Die", civilian.anim.state);
 		Assert.Equal(0, civilian.agent.speed);
 		Assert.Equal(0, civilian.sc.fillAmount);
+
+		GameManager.ins.CivilianCounter = 4;
+		Host.civilians[1].TotalHealth = 0;
+		Host.civilians[2].TotalHealth = 0;
+		Host.Wait(0.1f);
+		Assert.Equal("5 / 5", GameManager.ins._Target.text);
+		Assert.True(GameManager.ins.levelCompleted);
 	}
 
 	[Fact]
