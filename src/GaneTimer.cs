@@ -37,19 +37,19 @@ public class GaneTimer : MonoBehaviour {
 			SecondsGame = 61;
 		}
 
-		int myInt = Mathf.FloorToInt(SecondsGame);
+		int seconds = Mathf.FloorToInt(SecondsGame);
 
-		if (myInt > 9) {
-			_timetext.text = "0" + gameInMinutes + ":" + myInt;
+		if (seconds > 9) {
+			_timetext.text = "0" + gameInMinutes + ":" + seconds;
 		} 
 
-		if (myInt <= 9) {
-			_timetext.text = "0" + gameInMinutes + ":0" + myInt;
+		if (seconds <= 9) {
+			_timetext.text = "0" + gameInMinutes + ":0" + seconds;
 		} 
 
 		// Same text as the branch above, so it changes nothing on screen.
-		if (myInt <= 9 && gameInMinutes < 1) {
-			_timetext.text = "0" + gameInMinutes + ":0" + myInt;
+		if (seconds <= 9 && gameInMinutes < 1) {
+			_timetext.text = "0" + gameInMinutes + ":0" + seconds;
 
 		} 
 
