@@ -9,9 +9,9 @@ using EpicToonFX;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// One test a job of design.md, then the rules the jobs rest on. The engine stand-in keeps static
-// state, so all tests stand in one class and run one at a time.
-public class JobTests {
+// One test for each thing the game does, then the rules those rest on. The engine stand-in keeps
+// static state, so all tests stand in one class and run one at a time.
+public class GameTests {
 
 	static void Play (string line, int times = 1) {
 		for (int i = 0; i < times; i++) {
@@ -34,7 +34,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job1_LevelStartShowsInstructionNamesTotalsBannerAndTimer () {
+	public void LevelStartShowsInstructionNamesTotalsBannerAndTimer () {
 		ConsoliAds.Instance.bannerShown = false;
 		Assert.False(Host.Start(16));
 		Assert.True(Host.Start(2));
@@ -52,7 +52,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job2_SmashingPastTheTargetWinsTheLevel () {
+	public void SmashingPastTheTargetWinsTheLevel () {
 		Host.Start(2);
 		int saved = PlayerPrefs.GetInt("TotalScore");
 		Play("StreetLights", 19);
@@ -90,7 +90,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job3_AnAttackScoresTheFirstObjectItReachesThenEnds () {
+	public void AnAttackScoresTheFirstObjectItReachesThenEnds () {
 		Host.Start(2);
 		GameObject swing = Attack();
 		GameObject second = Host.Thing("StreetLights");
@@ -119,7 +119,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job4_ACarKillsTheStandingBearButTheMovingBearKnocksItAway () {
+	public void ACarKillsTheStandingBearButTheMovingBearKnocksItAway () {
 		Host.Start(1);
 		Play("move 1 0");
 		GameObject car = Host.Thing("Car");
@@ -137,7 +137,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job5_TheTimerCountsDownAndFailsOnlyAnIncompleteLevel () {
+	public void TheTimerCountsDownAndFailsOnlyAnIncompleteLevel () {
 		Host.Start(3);
 		Host.Wait(50.5f);
 		Assert.Equal("01:09", GaneTimer.ins._timetext.text);
@@ -154,7 +154,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job6_PauseHoldsTheGameUntilResume () {
+	public void PauseHoldsTheGameUntilResume () {
 		Host.Start(2);
 		Play("press Pause");
 		Assert.True(GameManager.ins._pausePanel.activeSelf);
@@ -178,7 +178,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job7_HomeLoadsTheMainMenu () {
+	public void HomeLoadsTheMainMenu () {
 		Host.Start(5);
 		Play("press Pause");
 		Play("press Home");
@@ -187,7 +187,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job8_RestartShowsAnInterstitialAndReloadsTheSameLevel () {
+	public void RestartShowsAnInterstitialAndReloadsTheSameLevel () {
 		Host.Start(4);
 		GameManager before = GameManager.ins;
 		Play("press Pause");
@@ -202,7 +202,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job9_NextLoadsTheNextLevelAfterSuccessButNotAfterTheLast () {
+	public void NextLoadsTheNextLevelAfterSuccessButNotAfterTheLast () {
 		Host.Start(2);
 		Play("StreetLights", 19);
 		Host.Wait(6);
@@ -224,7 +224,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job10_CiviliansLoopTheirWaypointsFleeTheBearAndCountOnceDead () {
+	public void CiviliansLoopTheirWaypointsFleeTheBearAndCountOnceDead () {
 		Host.Start(15);
 		CivilianController civilian = Host.civilians[0];
 		Host.Touch(civilian.gameObject, civilian.WayPoints[1].gameObject);
@@ -258,7 +258,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job11_TheBearStartsRunningTogglesWalkAndLegsAndShowsItsZoneWithInput () {
+	public void TheBearStartsRunningTogglesWalkAndLegsAndShowsItsZoneWithInput () {
 		Host.Start(6);
 		PlayerAnimationC animation = Host.bear.GetComponent<PlayerAnimationC>();
 		CharacterMotorC motor = Host.bear.GetComponent<CharacterMotorC>();
@@ -280,7 +280,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job12_AButtonAnswersOnlyALeftPressWhileInteractable () {
+	public void AButtonAnswersOnlyALeftPressWhileInteractable () {
 		Host.Start(7);
 		AnimatedButton pause = Host.buttons["Pause"];
 		PointerEventData press = new PointerEventData();
@@ -302,7 +302,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job13_TheRunButtonAlternatesItsColor () {
+	public void TheRunButtonAlternatesItsColor () {
 		Host.Start(8);
 		ColorSwapper swapper = Host.buttons["Run"].GetComponent<ColorSwapper>();
 		Image image = swapper.GetComponent<Image>();
@@ -313,7 +313,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job14_TheWallEffectShowsItsParticleThenGoes () {
+	public void TheWallEffectShowsItsParticleThenGoes () {
 		Host.Start(3);
 		GameObject prefab = Host.attack.GetComponent<Meleeattack>()._WallPartical;
 		GameObject effect = Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
@@ -329,7 +329,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job14_TheHydrantEffectTipsFadesItsLightAndRandomizesItsPitch () {
+	public void TheHydrantEffectTipsFadesItsLightAndRandomizesItsPitch () {
 		Host.Start(14);
 		GameObject effect = Object.Instantiate(Host.attack.GetComponent<Meleeattack>()._hydrantpartical, Vector3.zero, Quaternion.identity);
 		Host.Wait(0.1f);
@@ -344,7 +344,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job14_EffectsRotateLocallyOrInTheWorldAndTellOfAMissingLight () {
+	public void EffectsRotateLocallyOrInTheWorldAndTellOfAMissingLight () {
 		Host.Start(14);
 		GameObject spinner = new GameObject("Spinner");
 		spinner.transform.rotation = Quaternion.Euler(new Vector3(90, 0, 0));
